@@ -1,0 +1,116 @@
+using UnityEngine;
+
+public class Winchester12Vertical : WeaponsCharacteristics
+{
+    static string CAN_BUY_STATE = "can_buy_win12v";
+    static string BUY_STATE = "buy_win12v";
+    static string EQUIP_STATE = "equip_win12v";
+    static string BULLET_STATE = "bullet_equip_win12v";
+    private bool buy;
+    private bool equiped;
+    private string equipedBullet;
+
+    string name = "winchester_12_vertical";
+    float weght = 3f;
+    float speedShoot = 1f;
+    int countBullet = 2;
+    float timeReload = 2;
+    float costShoot = 1f;
+    bool canBuy = true;
+    string[] bullets = new string[] { "k12DrobSmall", "k12DrobBig", "k12Kartech", "k12Bullet" };
+    public Winchester12Vertical()
+    {
+        canBuy = true;
+        buy = true;
+        equiped = PlayerPrefs.GetInt(EQUIP_STATE, 0) == 1;
+        equipedBullet = PlayerPrefs.GetString(BULLET_STATE, "k12DrobBig");
+    }
+
+    public float GetCostShoot()
+    {
+        return costShoot;
+    }
+
+    public int GetCountBullet()
+    {
+        return countBullet;
+    }
+
+    public string GetName()
+    {
+        return name;
+    }
+
+    public float GetSpeedShoot()
+    {
+        return speedShoot;
+    }
+
+    public float GetWeight()
+    {
+        return weght;
+    }
+
+    public bool isBuy()
+    {
+        return true;
+    }
+
+    public bool isCanBuy()
+    {
+        return true;
+    }
+
+    public bool isEquip()
+    {
+        return equiped;
+    }
+
+    public string GetEquipedBullet()
+    {
+        return equipedBullet;
+    }
+
+    public void SetName(string name)
+    {
+        this.name = name;
+    }
+
+    public float GetTimeReload()
+    {
+        return timeReload;
+    }
+
+    public void SetCanBuy(bool value)
+    {
+        PlayerPrefs.SetInt(CAN_BUY_STATE, value ? 1 : 0);
+        canBuy = value;
+    }
+
+    public void SetBuy(bool value)
+    {
+        PlayerPrefs.SetInt(BUY_STATE, value ? 1 : 0);
+        buy = value;
+    }
+
+    public void SetEquip(bool value)
+    {
+        PlayerPrefs.SetInt(EQUIP_STATE, value ? 1 : 0);
+        equiped = value;
+        if (value)
+        {
+            PlayerPrefs.SetString(Global.WEAPON_NAME, name);
+        }
+    }
+
+    public void SetEquipBullet(string value)
+    {
+        PlayerPrefs.SetString(BULLET_STATE, value);
+        equipedBullet = value;
+    }
+
+    public string[] getBullets()
+    {
+        return bullets;
+    }
+}

@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class k16Kartech : IBullet
+{
+    string name="k16Kartech";
+    int countRay = 4;
+    int[] length = { 17, 16, 15, 14, 13, 12, 11, 10, 9, 8, 7 };//длина выстрела в сантиметрах или метрах
+    float[] angle = new float[] { 0, 0, 0, 0, 0, 0, 1, 1, 2, 2,2 };//угар/сужение луча после вылета из ствола
+    int[] energy = { 500, 440, 390, 360, 320, 280, 240, 200, 160, 120, 80 };//исходная урон
+    float[] r = { 0.5f, 0.7f, 0.9f, 1, 1, 1, 1, 1.25f, 1.5f, 1.5f, 1.75f };
+    public int getLengthCount()
+    {
+        return length.Length;
+    }
+    public int getLength(int index)
+    {
+        return length[index];
+    }
+    public float getAngle(int index)
+    {
+        return angle[index];
+    }
+    public int getEnergy(int index)
+    {
+        return energy[index];
+    }
+    public float getR(int index)
+    {
+        return r[index];
+    }
+
+    public string getName()
+    {
+        return name;
+    }
+
+    public int getCountRay()
+    {
+        return countRay;
+    }
+
+}
