@@ -1,0 +1,7 @@
+/// <summary>
+/// One bird's state, told when a flight ends.
+/// </summary>
+public interface IBirdContainer : IAnimalContainer
+{
+    void MovingFinish(long time);
+}

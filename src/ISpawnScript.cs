@@ -1,0 +1,7 @@
+/// <summary>
+/// A spawner of animals, told when one of them is killed.
+/// </summary>
+public interface ISpawnScript
+{
+    void Death();
+}
