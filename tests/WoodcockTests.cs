@@ -1,0 +1,101 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class WoodcockTests : HuntTest
+{
+    Vector3[] SpawnPoints()
+    {
+        Transform points = scene.woodcockSpawn.transform.GetChild(3);
+        return Enumerable.Range(0, points.childCount).Select(i => points.GetChild(i).position).ToArray();
+    }
+
+    bool AtSpawnPoint(BirdFlyingScript bird) => SpawnPoints().Any(point => (point - bird.transform.position).magnitude < 1);
+
+    string Display() => (scene.tens.gameObject.activeSelf ? scene.tens.material.name : "") + scene.units.material.name;
+
+    static bool Moves(BirdFlyingScript bird)
+    {
+        Vector3 before = bird.transform.position;
+        Engine.Frame(0.05f);
+        return bird.transform.position != before;
+    }
+
+    [Fact]
+    public void TheFlockTakesOffLandsAndTakesOffAgainLater()
+    {
+        Engine.Frame(0.05f);
+        BirdFlyingScript[] birds = HuntScene.Birds();
+        Assert.Equal(14, birds.Length);
+        Assert.All(birds, bird => Assert.True(AtSpawnPoint(bird)));
+        Assert.False(Moves(birds[0]));
+
+        Engine.Run(1);
+        Assert.Equal("Digit1Digit4", Display());
+        Assert.True(Moves(birds[0]));
+        Until(() => !Moves(birds[0]));
+        float landed = Time.time;
+        Assert.True(AtSpawnPoint(birds[0]));
+        Until(() => Moves(birds[0]));
+        Assert.InRange(Time.time - landed, 10, 30.1f);
+    }
+
+    [Fact]
+    public void HitsKillABirdWhichStopsAndIsHiddenAndTheDisplayCountsDown()
+    {
+        Engine.Run(1.1f);
+        BirdFlyingScript[] birds = HuntScene.Birds();
+        birds[0].SendMessage("Hit", 1);
+        birds[0].SendMessage("Hit", 1);
+        Assert.True(Moves(birds[0]));
+        birds[0].SendMessage("Hit", 1);
+        Assert.False(Moves(birds[0]));
+        Assert.Equal("Digit1Digit3", Display());
+        Assert.Equal(1, Events(Analytics.MESSAGE_PLAYER_KILL_WOODCOCK));
+
+        Engine.Run(6.5f);
+        Assert.True(birds[0].gameObject.activeSelf);
+        Engine.Run(2);
+        Assert.False(birds[0].gameObject.activeSelf);
+
+        foreach (BirdFlyingScript bird in birds.Skip(1).Take(4)) bird.SendMessage("Hit", 3);
+        Assert.Equal("Digit9", Display());
+        foreach (BirdFlyingScript bird in birds.Skip(5)) bird.SendMessage("Hit", 3);
+        Assert.Equal("Digit0", Display());
+        Assert.Equal(1, Events(Analytics.MESSAGE_PLAYER_KILL_WOODCOCK));
+        Assert.Equal(1, Events("kill_all_woodcock"));
+    }
+
+    [Fact]
+    public void AHiddenDeadBirdReturnsAfterTimeSpawnTicks()
+    {
+        scene.woodcockSpawn.timeSpawn = 30;
+        Engine.Run(1.1f);
+        BirdFlyingScript bird = HuntScene.Birds()[0];
+        bird.SendMessage("Hit", 3);
+        Engine.Run(1);
+        Assert.Equal(13, PlayerPrefs.GetInt(Global.PARAMETER_WOODCOOCK_COUNT_LIVE_BIRD + HuntScene.Name));
+        Until(() => !bird.gameObject.activeSelf);
+        Until(() => bird.gameObject.activeSelf);
+        Assert.InRange(Time.time, 30, 33);
+        Assert.True(AtSpawnPoint(bird));
+        Assert.True(Moves(bird));
+        Assert.Equal("Digit1Digit4", Display());
+    }
+
+    [Fact]
+    public void ALaterVisitRebuildsTheFlockFromTheSaveWithABirdForEachTimeSpawnAway()
+    {
+        Engine.Run(1.1f);
+        foreach (BirdFlyingScript bird in HuntScene.Birds().Take(5)) bird.SendMessage("Hit", 3);
+        Engine.Run(1);
+        string timeKey = Global.PARAMETER_WOODCOOCK_TIME + HuntScene.Name;
+        // Two spawn times and a bit away: the wall clock does not move while frames are skipped.
+        PlayerPrefs.SetInt(timeKey, PlayerPrefs.GetInt(timeKey) - 2 * 300 - 100);
+
+        HuntScene later = new HuntScene();
+        Engine.Run(1.1f);
+        Assert.Equal(11, HuntScene.Birds().Length);
+        Assert.Equal("Digit1Digit1", (later.tens.gameObject.activeSelf ? later.tens.material.name : "") + later.units.material.name);
+    }
+}
