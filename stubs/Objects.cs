@@ -145,11 +145,7 @@ namespace UnityEngine
             set { localRotation = parent == null ? value : Quaternion.Inverse(parent.rotation) * value; }
         }
 
-        public Transform parent
-        {
-            get { return parentTransform; }
-            set { SetParent(value); }
-        }
+        public Transform parent => parentTransform;
 
         /// <summary>Moves this transform under another, keeping its place in the world.</summary>
         public void SetParent(Transform newParent)
