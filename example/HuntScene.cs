@@ -136,6 +136,14 @@ public class HuntScene
 
     public static BirdFlyingScript[] Birds() => Object.FindObjectsOfType<BirdFlyingScript>();
 
+    /// <summary>The live count that the woodcock display shows, as its digit materials read.</summary>
+    public string Display() => (tens.gameObject.activeSelf ? tens.material.name.Substring(5) : "") + units.material.name.Substring(5);
+
+    public static float Yaw(Transform transform) =>
+        (float)((System.Math.Atan2(transform.forward.x, transform.forward.z) * 180 / System.Math.PI + 360) % 360);
+
+    public float Pitch() => (float)(System.Math.Asin(camera.transform.forward.y) * 180 / System.Math.PI);
+
     static GameObject Child(GameObject parent, string name, Vector3 localPosition)
     {
         GameObject child = new GameObject(name);

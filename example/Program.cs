@@ -9,7 +9,7 @@ Engine.Reset();
 HuntScene scene = new HuntScene();
 Transform player = scene.player.transform;
 Engine.Frame(0.05f);
-Say($"Scene {SceneManager.GetActiveScene().name} starts: player at {player.position}, looking to yaw {Yaw(player):F0}; {HuntScene.Birds().Length} woodcock at the spawn points");
+Say($"Scene {SceneManager.GetActiveScene().name} starts: player at {player.position}, looking to yaw {HuntScene.Yaw(player):F0}; {HuntScene.Birds().Length} woodcock at the spawn points");
 
 WeaponsCharacteristics[] weapons = { new Winchester16(), new Winchester12Horizontal(), new Winchester12Vertical(), new Gun(), new Reinfield(), new Svd() };
 foreach (WeaponsCharacteristics weapon in weapons)
@@ -25,25 +25,25 @@ foreach (IBullet bullet in bullets)
 }
 
 Engine.Run(1);
-Say($"The clock starts the hunt: {Flying()} woodcock fly, the display shows {Display()}");
+Say($"The clock starts the hunt: {Flying()} woodcock fly, the display shows {scene.Display()}");
 
 scene.Look(50, 0);
 Engine.Frame(0.05f);
-Say($"Look: a fast 50 px swipe right turns the player to yaw {Yaw(player):F0} (30% further than 60)");
+Say($"Look: a fast 50 px swipe right turns the player to yaw {HuntScene.Yaw(player):F0} (30% further than 60)");
 scene.Look(-50, 0);
 scene.Look(0, 25);
 Engine.Frame(0.05f);
-Say($"Look: back to yaw {Yaw(player):F0}; a 25 px drag up pitches the camera to {Pitch():F0}");
+Say($"Look: back to yaw {HuntScene.Yaw(player):F0}; a 25 px drag up pitches the camera to {scene.Pitch():F0}");
 scene.Look(0, 20);
 Engine.Frame(0.05f);
-Say($"Look: 20 px more would pass 45, so the pitch holds at {Pitch():F0}");
+Say($"Look: 20 px more would pass 45, so the pitch holds at {scene.Pitch():F0}");
 scene.Look(0, -25);
 Engine.Frame(0.05f);
 scene.look.SendMessage("SetCameraSpeed", 100f);
 scene.look.SendMessage("SetSensitivity", 2f);
 scene.Look(10, 0);
 Engine.Frame(0.05f);
-Say($"Settings: swipe length 100 and sensitivity 2: a 10 px drag turns to yaw {Yaw(player):F0}, pitch {Pitch():F0}");
+Say($"Settings: swipe length 100 and sensitivity 2: a 10 px drag turns to yaw {HuntScene.Yaw(player):F0}, pitch {scene.Pitch():F0}");
 scene.Look(-10, 0);
 
 scene.Stick(0, 50);
@@ -53,10 +53,10 @@ scene.scope.SendMessage("Scoped");
 float x = player.position.x;
 Engine.Run(1);
 Say($"Scope: field of view {scene.camera.fieldOfView}, the scoped player walks {x - player.position.x:F2} in 1 s");
-float yaw = Yaw(player);
+float yaw = HuntScene.Yaw(player);
 scene.Look(10, 0);
 Engine.Frame(0.05f);
-Say($"Scope: with the svd scoped, a 10 px drag turns {Yaw(player) - yaw:F1} degrees instead of 20");
+Say($"Scope: with the svd scoped, a 10 px drag turns {HuntScene.Yaw(player) - yaw:F1} degrees instead of 20");
 scene.Look(-10, 0);
 Engine.Frame(0.05f);
 scene.Stick(0, 100);
@@ -100,12 +100,12 @@ Vector3 hitAt = birds[0].transform.position;
 for (int hit = 1; hit <= 3; hit++)
 {
     birds[0].SendMessage("Hit", 1);
-    Say($"Kill: hit {hit} on the woodcock at {hitAt}; display shows {Display()}");
+    Say($"Kill: hit {hit} on the woodcock at {hitAt}; display shows {scene.Display()}");
 }
 birds[1].SendMessage("Hit", 3);
 birds[2].SendMessage("Hit", 3);
 Engine.Run(2);
-Say($"Kill: two more shot down; the first stays at {birds[0].transform.position}; display shows {Display()}; {Flying()} fly, the rest have landed");
+Say($"Kill: two more shot down; the first stays at {birds[0].transform.position}; display shows {scene.Display()}; {Flying()} fly, the rest have landed");
 Engine.Run(7);
 Say($"Kill: 9 s after death the bodies are hidden: {birds.Take(3).Count(b => !b.gameObject.activeSelf)} of 3; saved live count {PlayerPrefs.GetInt(Global.PARAMETER_WOODCOOCK_COUNT_LIVE_BIRD + HuntScene.Name)}");
 
@@ -114,15 +114,15 @@ scene.move.Fade();
 scene.look.RotateAfterDie(Quaternion.Euler(0, 90, 0));
 scene.Look(30, 0);
 Engine.Run(1);
-Say($"Death: the weapon is hidden ({scene.scope.gameObject.activeSelf}), the screen fades to alpha {scene.overlay.alpha}, the dead player is held at yaw {Yaw(player):F0} though the finger drags");
+Say($"Death: the weapon is hidden ({scene.scope.gameObject.activeSelf}), the screen fades to alpha {scene.overlay.alpha}, the dead player is held at yaw {HuntScene.Yaw(player):F0} though the finger drags");
 scene.look.RestoreRotate();
 Engine.Frame(0.05f);
-Say($"Camera: RestoreRotate turns the dead player to yaw {Yaw(player):F0}");
+Say($"Camera: RestoreRotate turns the dead player to yaw {HuntScene.Yaw(player):F0}");
 scene.look.setAngle(200);
 Engine.Frame(0.05f);
-Say($"Camera: setAngle(200): angle {scene.look.GetAngle()}, yaw {Yaw(player):F0}");
+Say($"Camera: setAngle(200): angle {scene.look.GetAngle()}, yaw {HuntScene.Yaw(player):F0}");
 scene.look.RestoreRotateDefault();
-Say($"Camera: RestoreRotateDefault: yaw {Yaw(player):F0}");
+Say($"Camera: RestoreRotateDefault: yaw {HuntScene.Yaw(player):F0}");
 scene.look.IsDead = false;
 scene.move.Death();
 Say($"Respawn: player put at {player.position}, height {scene.controller.height}");
@@ -135,17 +135,11 @@ string timeKey = Global.PARAMETER_WOODCOOCK_TIME + HuntScene.Name;
 PlayerPrefs.SetInt(timeKey, PlayerPrefs.GetInt(timeKey) - 720);
 scene = new HuntScene();
 Engine.Frame(0.05f);
-Say($"12 minutes later the player is back in {SceneManager.GetActiveScene().name}: the flock is rebuilt from the save, display shows {Display()}");
+Say($"12 minutes later the player is back in {SceneManager.GetActiveScene().name}: the flock is rebuilt from the save, display shows {scene.Display()}");
 Engine.Run(1);
 Say($"The clock ticks: {Flying()} woodcock fly");
 
 void Say(string line) => Console.WriteLine($"[{Time.time,5:F1} s] {line}");
-
-float Yaw(Transform transform) => (float)((Math.Atan2(transform.forward.x, transform.forward.z) * 180 / Math.PI + 360) % 360);
-
-float Pitch() => (float)(Math.Asin(scene.camera.transform.forward.y) * 180 / Math.PI);
-
-string Display() => (scene.tens.gameObject.activeSelf ? scene.tens.material.name.Substring(5) : "") + scene.units.material.name.Substring(5);
 
 int Flying()
 {

@@ -19,11 +19,6 @@ public abstract class HuntTest
 
     protected Transform player => scene.player.transform;
 
-    protected static float Yaw(Transform transform) =>
-        (float)((Math.Atan2(transform.forward.x, transform.forward.z) * 180 / Math.PI + 360) % 360);
-
-    protected float Pitch() => (float)(Math.Asin(scene.camera.transform.forward.y) * 180 / Math.PI);
-
     protected static int Events(string name) => UnityEngine.Analytics.Analytics.events.Count(e => e == name);
 
     /// <summary>How far the player gets over the ground in this time.</summary>

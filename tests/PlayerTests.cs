@@ -12,14 +12,14 @@ public class PlayerTests : HuntTest
         scene.Look(0, 25);
         Engine.Frame(0.05f);
         // 10 px × sensitivity 1.2 is past the swipe length 1, so it turns 30% further.
-        Assert.Equal(270 + 12 * 1.3f, Yaw(player), 2);
-        Assert.Equal(30, Pitch(), 2);
+        Assert.Equal(270 + 12 * 1.3f, HuntScene.Yaw(player), 2);
+        Assert.Equal(30, scene.Pitch(), 2);
         scene.Look(0, 20);
         Engine.Frame(0.05f);
-        Assert.Equal(30, Pitch(), 2);
+        Assert.Equal(30, scene.Pitch(), 2);
         scene.Look(0, -50);
         Engine.Frame(0.05f);
-        Assert.Equal(30, Pitch(), 2);
+        Assert.Equal(30, scene.Pitch(), 2);
     }
 
     [Fact]
@@ -41,7 +41,7 @@ public class PlayerTests : HuntTest
     {
         scene.Look(dx, 0);
         Engine.Frame(0.05f);
-        float yaw = Yaw(player);
+        float yaw = HuntScene.Yaw(player);
         scene.Look(-dx, 0);
         Engine.Frame(0.05f);
         return yaw;
@@ -54,19 +54,19 @@ public class PlayerTests : HuntTest
         scene.look.RotateAfterDie(Quaternion.Euler(0, 90, 0));
         scene.Look(30, 0);
         Engine.Frame(0.05f);
-        Assert.Equal(90, Yaw(player), 2);
+        Assert.Equal(90, HuntScene.Yaw(player), 2);
         scene.look.RestoreRotate();
         Engine.Frame(0.05f);
-        Assert.Equal(160, Yaw(player), 2);
+        Assert.Equal(160, HuntScene.Yaw(player), 2);
         scene.look.setAngle(200);
         Engine.Frame(0.05f);
         Assert.Equal(200, scene.look.GetAngle());
-        Assert.Equal(200, Yaw(player), 2);
+        Assert.Equal(200, HuntScene.Yaw(player), 2);
         scene.look.RestoreRotateDefault();
-        Assert.Equal(0, Yaw(player) % 360, 2);
+        Assert.Equal(0, HuntScene.Yaw(player) % 360, 2);
         scene.look.IsDead = false;
         Engine.Frame(0.05f);
-        Assert.Equal(200 + 30 * 1.2f * 1.3f, Yaw(player), 2);
+        Assert.Equal(200 + 30 * 1.2f * 1.3f, HuntScene.Yaw(player), 2);
     }
 
     [Fact]

@@ -12,8 +12,6 @@ public class WoodcockTests : HuntTest
 
     bool AtSpawnPoint(BirdFlyingScript bird) => SpawnPoints().Any(point => (point - bird.transform.position).magnitude < 1);
 
-    string Display() => (scene.tens.gameObject.activeSelf ? scene.tens.material.name : "") + scene.units.material.name;
-
     static bool Moves(BirdFlyingScript bird)
     {
         Vector3 before = bird.transform.position;
@@ -31,7 +29,7 @@ public class WoodcockTests : HuntTest
         Assert.False(Moves(birds[0]));
 
         Engine.Run(1);
-        Assert.Equal("Digit1Digit4", Display());
+        Assert.Equal("14", scene.Display());
         Assert.True(Moves(birds[0]));
         Until(() => !Moves(birds[0]));
         float landed = Time.time;
@@ -50,7 +48,7 @@ public class WoodcockTests : HuntTest
         Assert.True(Moves(birds[0]));
         birds[0].SendMessage("Hit", 1);
         Assert.False(Moves(birds[0]));
-        Assert.Equal("Digit1Digit3", Display());
+        Assert.Equal("13", scene.Display());
         Assert.Equal(1, Events(Analytics.MESSAGE_PLAYER_KILL_WOODCOCK));
 
         Engine.Run(6.5f);
@@ -59,9 +57,9 @@ public class WoodcockTests : HuntTest
         Assert.False(birds[0].gameObject.activeSelf);
 
         foreach (BirdFlyingScript bird in birds.Skip(1).Take(4)) bird.SendMessage("Hit", 3);
-        Assert.Equal("Digit9", Display());
+        Assert.Equal("9", scene.Display());
         foreach (BirdFlyingScript bird in birds.Skip(5)) bird.SendMessage("Hit", 3);
-        Assert.Equal("Digit0", Display());
+        Assert.Equal("0", scene.Display());
         Assert.Equal(1, Events(Analytics.MESSAGE_PLAYER_KILL_WOODCOCK));
         Assert.Equal(1, Events("kill_all_woodcock"));
     }
@@ -80,7 +78,7 @@ public class WoodcockTests : HuntTest
         Assert.InRange(Time.time, 30, 33);
         Assert.True(AtSpawnPoint(bird));
         Assert.True(Moves(bird));
-        Assert.Equal("Digit1Digit4", Display());
+        Assert.Equal("14", scene.Display());
     }
 
     [Fact]
@@ -96,6 +94,6 @@ public class WoodcockTests : HuntTest
         HuntScene later = new HuntScene();
         Engine.Run(1.1f);
         Assert.Equal(11, HuntScene.Birds().Length);
-        Assert.Equal("Digit1Digit1", (later.tens.gameObject.activeSelf ? later.tens.material.name : "") + later.units.material.name);
+        Assert.Equal("11", later.Display());
     }
 }
