@@ -27,24 +27,18 @@ foreach (IBullet bullet in bullets)
 Engine.Run(1);
 Say($"The clock starts the hunt: {Flying()} woodcock fly, the display shows {scene.Display()}");
 
-scene.Look(50, 0);
-Engine.Frame(0.05f);
+Swipe(50, 0);
 Say($"Look: a fast 50 px swipe right turns the player to yaw {HuntScene.Yaw(player):F0} (30% further than 60)");
-scene.Look(-50, 0);
-scene.Look(0, 25);
-Engine.Frame(0.05f);
+Swipe(-50, 25);
 Say($"Look: back to yaw {HuntScene.Yaw(player):F0}; a 25 px drag up pitches the camera to {scene.Pitch():F0}");
-scene.Look(0, 20);
-Engine.Frame(0.05f);
+Swipe(0, 20);
 Say($"Look: 20 px more would pass 45, so the pitch holds at {scene.Pitch():F0}");
-scene.Look(0, -25);
-Engine.Frame(0.05f);
+Swipe(0, -25);
 scene.look.SendMessage("SetCameraSpeed", 100f);
 scene.look.SendMessage("SetSensitivity", 2f);
-scene.Look(10, 0);
-Engine.Frame(0.05f);
+Swipe(10, 0);
 Say($"Settings: swipe length 100 and sensitivity 2: a 10 px drag turns to yaw {HuntScene.Yaw(player):F0}, pitch {scene.Pitch():F0}");
-scene.Look(-10, 0);
+Swipe(-10, 0);
 
 scene.Stick(0, 50);
 Engine.Run(2);
@@ -54,11 +48,9 @@ float x = player.position.x;
 Engine.Run(1);
 Say($"Scope: field of view {scene.camera.fieldOfView}, the scoped player walks {x - player.position.x:F2} in 1 s");
 float yaw = HuntScene.Yaw(player);
-scene.Look(10, 0);
-Engine.Frame(0.05f);
+Swipe(10, 0);
 Say($"Scope: with the svd scoped, a 10 px drag turns {HuntScene.Yaw(player) - yaw:F1} degrees instead of 20");
-scene.Look(-10, 0);
-Engine.Frame(0.05f);
+Swipe(-10, 0);
 scene.Stick(0, 100);
 x = player.position.x;
 Engine.Run(1);
@@ -138,6 +130,12 @@ Engine.Frame(0.05f);
 Say($"12 minutes later the player is back in {SceneManager.GetActiveScene().name}: the flock is rebuilt from the save, display shows {scene.Display()}");
 Engine.Run(1);
 Say($"The clock ticks: {Flying()} woodcock fly");
+
+void Swipe(float dx, float dy)
+{
+    scene.Look(dx, dy);
+    Engine.Frame(0.05f);
+}
 
 void Say(string line) => Console.WriteLine($"[{Time.time,5:F1} s] {line}");
 

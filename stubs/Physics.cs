@@ -31,15 +31,14 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>An axis-aligned trigger box around the object's position.</summary>
+    /// <summary>An axis-aligned trigger box centred on the object's position.</summary>
     public class Collider : Component
     {
-        public Vector3 center;
         public Vector3 size = Vector3.one;
 
         internal bool Contains(Vector3 point)
         {
-            Vector3 offset = point - (transform.position + center);
+            Vector3 offset = point - transform.position;
             return Math.Abs(offset.x) <= size.x / 2 && Math.Abs(offset.y) <= size.y / 2 && Math.Abs(offset.z) <= size.z / 2;
         }
     }
