@@ -132,7 +132,7 @@ public class MoveScript : MonoBehaviour
             coefRun = 2;
         }
         else {
-            if (!PlayerPrefs.HasKey(Global.PARAMETER_USED_MOVE))
+            if (!PlayerPrefs.HasKey(Global.PARAMETER_USED_MOVE) && (moveController.InputDirection.x != 0 || moveController.InputDirection.y != 0))
             {
                 Analytics.SendMessage(Analytics.MESSAGE_USED_MOVE);
                 PlayerPrefs.SetInt(Global.PARAMETER_USED_MOVE, 1);
@@ -141,7 +141,7 @@ public class MoveScript : MonoBehaviour
             weaponScopedController.RunStop();
         }
 
-        if ((desiredMove.x == 0) && (desiredMove.y == 0)) {
+        if ((desiredMove.x == 0) && (desiredMove.z == 0)) {
             weaponScopedController.RunStop();
         }
 

@@ -72,6 +72,8 @@ public class PlayerTests : HuntTest
     [Fact]
     public void TheStickWalksAndRunsThePlayerAlongTheGround()
     {
+        Engine.Frame(0.05f);
+        Assert.Equal(0, Events(Analytics.MESSAGE_USED_MOVE));
         scene.Stick(0, 50);
         Assert.Equal(3, Walked(1), 1);
         // Past the rim the stick holds at length 1 and the player runs at twice the speed.
@@ -138,6 +140,11 @@ public class PlayerTests : HuntTest
         scene.scope.Scoped();
         Assert.False(scene.scope.isScoped);
         Assert.Equal(60, scene.camera.fieldOfView);
+        // Facing yaw 0 the player runs along the world Z axis.
+        scene.look.setAngle(0);
+        Engine.Run(0.1f);
+        scene.scope.Scoped();
+        Assert.False(scene.scope.isScoped);
         scene.ReleaseStick();
         Engine.Frame(0.05f);
         scene.woodcockSpawn.StandUp(true);
