@@ -131,6 +131,7 @@ public class WoodcockSpawnScript : MonoBehaviour, ISpawnScript{
                             container.isFly = false;
                             container.GetPrefab().transform.position = container.StartPosition;
                             secondSpawn = 0;
+                            SaveState();
                             break;
                         }
                     }

@@ -79,6 +79,12 @@ public class WoodcockTests : HuntTest
         Assert.True(AtSpawnPoint(bird));
         Assert.True(Moves(bird));
         Assert.Equal("14", scene.Display());
+        // Two losses at once with a short spawn time: the last comes back by the timed respawn, and
+        // the save must count it.
+        scene.woodcockSpawn.timeSpawn = 5;
+        foreach (BirdFlyingScript lost in HuntScene.Birds().Take(2)) lost.SendMessage("Hit", 3);
+        Until(() => scene.Display() == "14");
+        Assert.Equal(14, PlayerPrefs.GetInt(Global.PARAMETER_WOODCOOCK_COUNT_LIVE_BIRD + HuntScene.Name));
     }
 
     [Fact]
