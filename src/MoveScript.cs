@@ -322,8 +322,8 @@ public class MoveScript : MonoBehaviour
 
     public void Death() {
         transform.GetChild(0).GetChild(0).gameObject.SetActive(true);
-        if (((transform.GetChild(0).GetChild(0).GetComponent(typeof(WeaponScopedController))) as WeaponScopedController).isScoped) {
-            ((transform.GetChild(0).GetChild(0).GetComponent(typeof(WeaponScopedController))) as WeaponScopedController).Scoped();
+        if (transform.GetChild(0).GetChild(0).GetComponent<WeaponScopedController>().isScoped) {
+            transform.GetChild(0).GetChild(0).GetComponent<WeaponScopedController>().Scoped();
         }
         // The player is put back at a fixed spawn point at standing height before the Loading
         // scene is loaded.

@@ -49,7 +49,7 @@ public class WoodcockContainer : IAnimalContainer, IBirdContainer
     /// </summary>
     public void SetPrefab(GameObject prefab) {
         this.prefab = prefab;
-        (prefab.GetComponent(typeof(BirdFlyingScript)) as BirdFlyingScript).SetContainer(this);
+        prefab.GetComponent<BirdFlyingScript>().SetContainer(this);
     }
 
     public GameObject GetPrefab() {

@@ -60,8 +60,8 @@ public class WoodcockSpawnScript : MonoBehaviour, ISpawnScript{
                 // start.
                 bird = new WoodcockContainer(true, 0, 0, 15, 90, positionPoint);
                 b = Instantiate(birdPrefab, bird.StartPosition, Quaternion.identity);
-                ((b.GetComponent(typeof(BirdFlyingScript)) as BirdFlyingScript)).SetSpawnScript(this);
-                bird.FlyingScript = ((b.GetComponent(typeof(BirdFlyingScript)) as BirdFlyingScript));
+                b.GetComponent<BirdFlyingScript>().SetSpawnScript(this);
+                bird.FlyingScript = b.GetComponent<BirdFlyingScript>();
                 bird.SetPrefab(b);
                 birdList.Add(bird);
             }
@@ -234,8 +234,8 @@ public class WoodcockSpawnScript : MonoBehaviour, ISpawnScript{
                     // ones have timeDeath 0, so the next StartFly hides them.
                     bird = new WoodcockContainer(lastWoodcock > 0 ? true : false, 0, 0, 15, 90, positionPoint);
                     b = Instantiate(birdPrefab, bird.StartPosition, Quaternion.identity);
-                    ((b.GetComponent(typeof(BirdFlyingScript)) as BirdFlyingScript)).SetSpawnScript(this);
-                    bird.FlyingScript = ((b.GetComponent(typeof(BirdFlyingScript)) as BirdFlyingScript));
+                    b.GetComponent<BirdFlyingScript>().SetSpawnScript(this);
+                    bird.FlyingScript = b.GetComponent<BirdFlyingScript>();
                     bird.SetPrefab(b);
                     birdList.Add(bird);
                     lastWoodcock--;

@@ -81,9 +81,7 @@ namespace UnityEngine
             return component;
         }
 
-        public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-
-        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
+        public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
         /// <summary>Calls the named method, of any access, on each script of this object.</summary>
         public void SendMessage(string methodName, object value = null)
@@ -111,7 +109,6 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
     }
 
