@@ -36,7 +36,6 @@ public class FPCamera : MonoBehaviour
         }
         // The camera must be a direct child of the character it turns.
         character = transform.parent.gameObject;
-        rotate = new Quaternion();
         rotate = Quaternion.Euler(0, angle, 0);
     }
 
@@ -92,7 +91,7 @@ public class FPCamera : MonoBehaviour
         else
         {
             // While dead, the character is held at the rotation given to RotateAfterDie.
-            character.transform.localRotation = (rotate);
+            character.transform.localRotation = rotate;
         }
     }
 
@@ -121,7 +120,6 @@ public class FPCamera : MonoBehaviour
 
     public void setAngle(float value) {
         angle = value;
-        rotate = new Quaternion();
         rotate = Quaternion.Euler(0, angle, 0);
     }
 

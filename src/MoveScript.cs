@@ -173,8 +173,8 @@ public class MoveScript : MonoBehaviour
         float yRot = cameraController.inputDirection.y;
         float xRot = cameraController.inputDirection.x;
 
-        m_CharacterTargetRot *= Quaternion.Euler(0f, 0f - 162, 0);
-        m_CameraTargetRot = Quaternion.Euler(0f - xRot, 0, 0);
+        m_CharacterTargetRot *= Quaternion.Euler(0f, -162, 0);
+        m_CameraTargetRot = Quaternion.Euler(-xRot, 0, 0);
 
         if (smooth)
         {
@@ -201,7 +201,7 @@ public class MoveScript : MonoBehaviour
         {
             // The cycle advances by real velocity plus a speed term: at velocity 5, walk speed 3
             // and a 0.02 step, it grows by 0.16.
-            m_StepCycle += (m_CharacterController.velocity.magnitude + (speed * (isWalk ? 1f : runSpeed))) * Time.fixedDeltaTime; ;
+            m_StepCycle += (m_CharacterController.velocity.magnitude + (speed * (isWalk ? 1f : runSpeed))) * Time.fixedDeltaTime;
         }
 
         if (!(m_StepCycle > m_NextStep))
@@ -334,7 +334,7 @@ public class MoveScript : MonoBehaviour
         IsDead = false;
         Analytics.SendMessagePlayerDead();
         PlayerPrefs.SetString(Global.SCENE_TARGET_NAME, "Home");
-        AsyncOperation async = SceneManager.LoadSceneAsync("Loading");
+        SceneManager.LoadSceneAsync("Loading");
     }
 
 }

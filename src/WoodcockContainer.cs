@@ -31,7 +31,6 @@ public class WoodcockContainer : IAnimalContainer, IBirdContainer
         this.timeDeath = timeDeath;
         this.timeWaitFlying = timeWaitFlying;
         this.timeSpawn = timeSpawn;
-        position = new ArrayList();
         // The caller's ArrayList is kept by reference, so every bird built from the same list
         // draws from the same points.
         position = point;

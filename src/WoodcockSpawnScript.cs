@@ -215,7 +215,7 @@ public class WoodcockSpawnScript : MonoBehaviour, ISpawnScript{
             int countRestoreWoodcock = Mathf.FloorToInt((time - lastTime) / timeSpawn);
             if (birdCount != lastWoodcock)
             {
-                lastWoodcock += (int)countRestoreWoodcock;
+                lastWoodcock += countRestoreWoodcock;
                 long ostatok = (time - lastTime) - timeSpawn * countRestoreWoodcock;
                 // The leftover plus the current counter can add one more bird; for example, 150 +
                 // 200 > 300 gives a third bird and a counter of 50.
@@ -232,7 +232,7 @@ public class WoodcockSpawnScript : MonoBehaviour, ISpawnScript{
                 {
                     // The first lastWoodcock birds are built alive and the rest dead; those dead
                     // ones have timeDeath 0, so the next StartFly hides them.
-                    bird = new WoodcockContainer(lastWoodcock > 0 ? true : false, 0, 0, 15, 90, positionPoint);
+                    bird = new WoodcockContainer(lastWoodcock > 0, 0, 0, 15, 90, positionPoint);
                     b = Instantiate(birdPrefab, bird.StartPosition, Quaternion.identity);
                     b.GetComponent<BirdFlyingScript>().SetSpawnScript(this);
                     bird.FlyingScript = b.GetComponent<BirdFlyingScript>();
